@@ -38,13 +38,13 @@ namespace TerrainTextureReplacer4
 				}
 			}
 			
-			string text = DataLocation.modsPath + "/TerrainTextureReplacer";
+			string local_path = DataLocation.modsPath + "/TerrainTextureReplacer";
 			
-			UnityEngine.Debug.Log("TerrainTextureReplacer: "+text);
-			if (Directory.Exists(text))
+			UnityEngine.Debug.Log("TerrainTextureReplacer: "+local_path);
+			if (Directory.Exists(local_path))
 			{
-				UnityEngine.Debug.Log("TerrainTextureReplacer: Local path exists, looking for assets here: "+text);
-				return text;
+				UnityEngine.Debug.Log("TerrainTextureReplacer: Local path exists, looking for assets here: "+local_path);
+				return local_path;
 			}
 			
 			return workshop_path;
