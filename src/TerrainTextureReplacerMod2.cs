@@ -52,8 +52,7 @@ namespace TerrainTextureReplacer4
 		
 		public override void OnLevelLoaded(LoadMode mode)
 		{
-			String text = TerrainTextureLoader4.getModPath();
-			TerrainTextureReplacer4.replaceTextures(text);
+			TerrainTextureReplacer4.replaceTextures(TerrainTextureLoader4.getModPath());
 		}
 	}
 	
