@@ -4,7 +4,6 @@ using ColossalFramework.IO;
 using ColossalFramework.Steamworks;
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 
 namespace TerrainTextureReplacer4
 {
